@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class UIRoot : MonoBehaviour {
+	
+	/// <summary>
+	/// Has no behaviour; Start is empty.
+	/// </summary>
+	void Start () {
+	}
+
+}

@@ -1,0 +1,32 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Shows kill progress toward unlocking a level and hides itself once the requirement is passed.
+/// </summary>
+public class UnlockLevel : MonoBehaviour {
+
+    public string key;
+    public int value;
+    public Text kills;
+
+	void OnEnable () {
+	    int h;
+        if (PlayerPrefs.HasKey(key))
+        {
+            h = PlayerPrefs.GetInt(key);
+            // For example, with value 49 the lock hides at 50 kills and shows "h/50" until then.
+            if (h > value)
+            {
+                this.gameObject._SetActiveRecursively(false);
+            }
+
+            kills.text = h.ToString()+"/"+(value+1).ToString();
+        }
+        else
+        {
+            h = 0;
+            kills.text = "0/" + (value + 1).ToString();
+        }
+	}
+}
