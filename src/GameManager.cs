@@ -175,7 +175,8 @@ public class GameManager : MonoBehaviour
     {
         none,
         stage,
-        survival
+        survival,
+        Tutorial
     }
     public void GameLose()
     {

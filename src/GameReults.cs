@@ -401,15 +401,16 @@ public class GameReults : MonoBehaviour
     	
     }
     public void NextPage(){
-    	// Only changes page; ShowPage has to be called to redraw.
     	if(rankMode == 2 && page < 13){
     	page +=1;
+    	ShowPage();
     	}
     }
     
     public void PrePage(){
     	if(rankMode == 2 && page > 1){
     	page -=1;
+    	ShowPage();
     	}
     }
     

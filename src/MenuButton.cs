@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using VacuumShaders.TerrainToMesh;
 
 /// <summary>
 /// Gaze-selectable menu entry; buttonType tells MainMenuManager which action to run.

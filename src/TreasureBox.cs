@@ -21,8 +21,7 @@ public class TreasureBox : Enemy {
 	{
 		// Waits half a second before picking up the player.
 		yield return new WaitForSeconds (0.5f);
-		// This sets only the parameter, not the field that Update reads.
-		player = Player.m_Instance.transform;
+		this.player = Player.m_Instance.transform;
 	}
 	
 	// Update is called once per frame

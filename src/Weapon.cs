@@ -130,7 +130,7 @@ public class Weapon : MonoBehaviour {
 		if(Physics.Raycast(aimRay, out aimHit, range))
 		{
 			//show bullet hole
-			if(aimHit.collider != null &&  GameManager.m_Instance.gameMode != GameMode.Tutorial) 
+			if(aimHit.collider != null &&  GameManager.m_Instance.gameMode != GameManager.GameMode.Tutorial) 
 			{
 				//kill effect
 				GameObject effect = xmCacheManager.m_Instance.Get(CacheType.bulletEffect);

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Utilities;
 
 /// <summary>
 /// Looks up clips by name from the inspector list and hands them to AudioManager.instance for

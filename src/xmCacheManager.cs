@@ -3,40 +3,6 @@ using System.Collections.Generic;
 
 
 /// <summary>
-/// Keys for pools. Each value can be registered by only one pool.
-/// </summary>
-public enum CacheType
-{
-    Enemy,
-    Bullet,
-    Prop,
-    tipsBoard,
-    itemBox,
-    equip,
-    zczone,
-    xbzone,
-    starBox,
-    shieldBox,
-    cache,
-    ThrowNoti,
-    throw1,
-    throw2,
-    throw3,
-    throw4,
-    triggerBX,
-    
-    teamScore1,
-    teamScore2,
-    teamScore3,
-    teamScore4,
-    teamScore5,
-    ringShadow,
-    explosion,
-    FootPrint,
-    ExpalisionsC4,
-    burntScarecrow
-}
-/// <summary>
 /// Registry from CacheType to one pool. Each Get forwards to that pool, or logs and returns null
 /// when no pool is registered.
 /// </summary>

@@ -1,0 +1,38 @@
+// Stand-in for Oculus.Platform.Message and Message<T> of the Oculus Platform SDK: the answer to a
+// request, either data or an error.
+namespace Oculus.Platform {
+
+	public abstract class Message {
+
+		private readonly string error;
+
+		internal Message(string error) {
+			this.error = error;
+		}
+
+		public bool IsError {
+			get { return error != null; }
+		}
+
+		/// <summary>What went wrong, or null (host/tests).</summary>
+		public string errorText {
+			get { return error; }
+		}
+	}
+
+	public class Message<T> : Message {
+
+		public delegate void Callback(Message<T> message);
+
+		private readonly T data;
+
+		internal Message(T data, string error) : base(error) {
+			this.data = data;
+		}
+
+		/// <summary>The answer's data; the default of T when IsError.</summary>
+		public T Data {
+			get { return data; }
+		}
+	}
+}
