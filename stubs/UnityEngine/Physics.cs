@@ -20,7 +20,7 @@ namespace UnityEngine
 
 		internal bool Live
 		{
-			get { return !m_Destroyed && m_Enabled && gameObject.activeInHierarchy; }
+			get { return !m_Destroyed && m_Enabled && gameObject.activeInHierarchy && transform.lossyScale.x * transform.lossyScale.y * transform.lossyScale.z != 0; }
 		}
 
 		/// <summary>
