@@ -99,11 +99,11 @@ public static class Program
 				{
 					if (down)
 					{
-						OVRInput.Press(button);
+						PressButton(button);
 					}
 					else
 					{
-						OVRInput.Release(button);
+						ReleaseButton(button);
 					}
 					return;
 				}
@@ -122,9 +122,9 @@ public static class Program
 				{
 					break;
 				}
-				OVRInput.Press(button);
+				PressButton(button);
 				Frame();
-				OVRInput.Release(button);
+				ReleaseButton(button);
 				Frame();
 				return;
 			case "aim":
@@ -147,6 +147,28 @@ public static class Program
 	{
 		EngineHost.Step();
 		OVRInput.NewFrame();
+	}
+
+	/// <summary>
+	/// The remote's back button also reaches the engine's input as joystick button 1, which the
+	/// menu reads.
+	/// </summary>
+	static void PressButton(OVRInput.Button button)
+	{
+		OVRInput.Press(button);
+		if (button == OVRInput.Button.Back)
+		{
+			EngineHost.Press(KeyCode.Joystick1Button1);
+		}
+	}
+
+	static void ReleaseButton(OVRInput.Button button)
+	{
+		OVRInput.Release(button);
+		if (button == OVRInput.Button.Back)
+		{
+			EngineHost.Release(KeyCode.Joystick1Button1);
+		}
 	}
 
 	static bool ParseKey(string name, out KeyCode key)

@@ -387,8 +387,8 @@ public class GameReults : MonoBehaviour
     
     public void ShowPage(){
     	foreach(GlobalRank rank in globalRanks){
-    		// Shows five entries per page and only ranks up to 100; page 13 still shows 61 to 65
-    		// at most. The names and scores arrays are read at rank minus 1.
+    		// Shows five entries per page and only ranks up to 100. The names and scores arrays are
+    		// read at rank minus 1.
     		if(rank.id + 5*(page-1)  < 101){
     	 		rank.rank.text = (rank.id + 5*(page-1)).ToString();
 		 		rank.name.text = OculusPlatformSDK.m_Instance.names[rank.id + 5*(page-1)-1];
@@ -401,7 +401,7 @@ public class GameReults : MonoBehaviour
     	
     }
     public void NextPage(){
-    	if(rankMode == 2 && page < 13){
+    	if(rankMode == 2 && page < 20){
     	page +=1;
     	ShowPage();
     	}

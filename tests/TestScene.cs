@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -20,5 +21,24 @@ static class TestScene
 	{
 		EngineHost.RegisterScene("Test", build);
 		EngineHost.LoadScene("Test");
+	}
+
+	/// <summary>
+	/// The messages that reach the console while the action runs.
+	/// </summary>
+	public static List<string> Logged(Action act)
+	{
+		List<string> log = new List<string>();
+		Application.LogCallback handler = (message, stack, type) => log.Add(message);
+		Application.logMessageReceived += handler;
+		try
+		{
+			act();
+		}
+		finally
+		{
+			Application.logMessageReceived -= handler;
+		}
+		return log;
 	}
 }

@@ -212,6 +212,7 @@ namespace UnityEngine
 			textChanged = null;
 			sceneLoaded = null;
 			frameEnded = null;
+			Application.ClearListeners();
 			Time.s_Time = 0;
 			Time.s_Realtime = 0;
 			Time.s_FrameCount = 0;

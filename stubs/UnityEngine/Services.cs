@@ -202,6 +202,11 @@ namespace UnityEngine
 
 		public static event LogCallback logMessageReceived;
 
+		internal static void ClearListeners()
+		{
+			logMessageReceived = null;
+		}
+
 		internal static void Notify(string condition, string stackTrace, LogType type)
 		{
 			if (logMessageReceived != null)
