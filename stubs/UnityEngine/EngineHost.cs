@@ -185,7 +185,8 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// For tests: destroys every object and clears time, input, invokes, loads and scenes.
+		/// For tests: destroys every object and clears time, input, invokes, loads and scenes; the
+		/// step and the random sequence start over.
 		/// </summary>
 		public static void Reset()
 		{
@@ -217,6 +218,8 @@ namespace UnityEngine
 			Time.s_Realtime = 0;
 			Time.s_FrameCount = 0;
 			Time.timeScale = 1;
+			step = 0.02f;
+			Random.InitState(0);
 			Input.Reset();
 		}
 

@@ -23,9 +23,9 @@ namespace UnityEngine
 		public static Vector3 down { get { return new Vector3(0, -1, 0); } }
 		public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
 
-		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
+		internal float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
 
-		public Vector3 normalized
+		internal Vector3 normalized
 		{
 			get
 			{
@@ -254,20 +254,15 @@ namespace UnityEngine
 		public static Color black { get { return new Color(0, 0, 0, 1); } }
 		public static Color blue { get { return new Color(0, 0, 1, 1); } }
 		public static Color red { get { return new Color(1, 0, 0, 1); } }
-
-		public static bool operator ==(Color a, Color b) { return a.r == b.r && a.g == b.g && a.b == b.b && a.a == b.a; }
-		public static bool operator !=(Color a, Color b) { return !(a == b); }
-		public override bool Equals(object o) { return o is Color && this == (Color)o; }
-		public override int GetHashCode() { return r.GetHashCode() ^ g.GetHashCode() ^ b.GetHashCode() ^ a.GetHashCode(); }
 	}
 
 	[Serializable]
 	public struct Rect
 	{
-		public float x;
-		public float y;
-		public float width;
-		public float height;
+		internal float x;
+		internal float y;
+		internal float width;
+		internal float height;
 
 		public Rect(float x, float y, float width, float height)
 		{
@@ -294,20 +289,17 @@ namespace UnityEngine
 			m_Direction = direction.normalized;
 		}
 
-		public Vector3 origin { get { return m_Origin; } }
-		public Vector3 direction { get { return m_Direction; } }
+		internal Vector3 origin { get { return m_Origin; } }
+		internal Vector3 direction { get { return m_Direction; } }
 	}
 
 	public struct RaycastHit
 	{
 		internal Collider m_Collider;
 		internal Vector3 m_Point;
-		internal float m_Distance;
 
 		public Collider collider { get { return m_Collider; } }
 		public Vector3 point { get { return m_Point; } }
-		public float distance { get { return m_Distance; } }
-		public Transform transform { get { return m_Collider != null ? m_Collider.transform : null; } }
 	}
 
 	public static class Random

@@ -91,10 +91,6 @@ namespace UnityEngine
 		internal bool m_DontDestroy;
 		string m_Tag = "Untagged";
 
-		public GameObject() : this("New Game Object")
-		{
-		}
-
 		public GameObject(string name)
 		{
 			this.name = name;

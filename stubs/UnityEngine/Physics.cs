@@ -89,7 +89,6 @@ namespace UnityEngine
 					best = t;
 					hitInfo.m_Collider = c;
 					hitInfo.m_Point = ray.origin + ray.direction * t;
-					hitInfo.m_Distance = t;
 				}
 			}
 			return hitInfo.m_Collider != null;

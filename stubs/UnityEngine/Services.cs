@@ -36,8 +36,6 @@ namespace UnityEngine
 		RightArrow = 275,
 		LeftArrow = 276,
 		Mouse0 = 323,
-		Mouse1 = 324,
-		Mouse2 = 325,
 		JoystickButton15 = 345,
 		Joystick1Button1 = 351
 	}
