@@ -222,12 +222,12 @@ public class Player : MonoBehaviour {
 
 	void Update () {
 		//是否有reticle图标
-		if((currentWeapon.name.Equals("Revolver"))||!GlobalValue.isHandelModel) {
+		if((currentWeapon != null && currentWeapon.name.Equals("Revolver"))||!GlobalValue.isHandelModel) {
 			if(!Reticle.activeInHierarchy) {
 				Reticle.SetActive(true);
 			}
 		}else {
-			if(!currentWeapon.name.Equals("Revolver")&&Reticle.activeInHierarchy&&GlobalValue.isHandelModel) {
+			if(currentWeapon != null && !currentWeapon.name.Equals("Revolver")&&Reticle.activeInHierarchy&&GlobalValue.isHandelModel) {
 				Reticle.SetActive(false);
 			}
 		}

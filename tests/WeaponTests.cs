@@ -65,7 +65,7 @@ public class WeaponTests
 		Play.Key(KeyCode.Minus);
 		Grenade grenade = Assert.IsType<Grenade>(player.currentProp);
 		EngineHost.Press(KeyCode.Mouse0);
-		Play.Wait(1f);
+		Assert.Empty(TestScene.Logged(() => Play.Wait(1f)));
 		Assert.Equal(0.5f, grenade.power.fillAmount, 1);
 		Play.Wait(1.2f);
 		float falling = grenade.power.fillAmount;
