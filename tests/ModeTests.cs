@@ -86,6 +86,27 @@ public class ModeTests
 	// ---- rules ----
 
 	[Fact]
+	public void EnemyManagerEndsItsBlockOfSixWithTheUfoDrop()
+	{
+		Play.Map("Egypt", "Survival");
+		EnemyManager manager = DataSpawner();
+		Play.Wait(18.1f);
+		// Sub-wave 6 of level 1's first wave, "9.2.1.2.0": the UFO goes to point 9 and drops two
+		// enemies a second later, with no cloud; then the block stops.
+		Vector3 point = GameObject.Find("EnemyPoint9").transform.position;
+		Assert.Equal(6, manager.subWave);
+		Assert.True(Vector3.Distance(point, manager.ufoRoot.position) < 0.01f);
+		Assert.True(manager.ufoRoot.Find("UFO").GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("UFO_idle"));
+		Assert.Equal(10, manager.enemyNum);
+		Play.Wait(1f);
+		Assert.Equal(12, manager.enemyNum);
+		Assert.Equal(0, EngineHost.s_Objects.Count(o => o.activeInHierarchy && o.name.StartsWith("Cloud(Clone)")));
+		Play.Wait(5f);
+		Assert.Equal(6, manager.subWave);
+		Assert.True(Vector3.Distance(point, manager.ufoRoot.position) > 1000);
+	}
+
+	[Fact]
 	public void SpawnersHoldBackAtTheirCap()
 	{
 		// Stage: cap 10, a wave every 7 s.
