@@ -1,7 +1,8 @@
 // The start: does the engine's part. It registers the scenes, loads Calibration, and then runs the
 // frames that the commands on standard input ask for, printing what a player would see: scene
 // loads, each change of a UI text (Debug messages are printed by the engine itself). PlayerPrefs
-// are kept in a file between starts ($PREFS_FILE, default ./host-prefs.txt).
+// are kept in a file between starts ($PREFS_FILE, default ./host-prefs.txt), and so are the online
+// leaderboards ($BOARDS_FILE, default ./host-boards.txt).
 using System;
 using System.Globalization;
 using UnityEngine;
@@ -9,6 +10,7 @@ using UnityEngine;
 public static class Program
 {
 	static string prefsFile;
+	static string boardsFile;
 
 	public static int Main(string[] args)
 	{
@@ -18,6 +20,12 @@ public static class Program
 			prefsFile = "host-prefs.txt";
 		}
 		EngineHost.LoadPrefs(prefsFile);
+		boardsFile = Environment.GetEnvironmentVariable("BOARDS_FILE");
+		if (string.IsNullOrEmpty(boardsFile))
+		{
+			boardsFile = "host-boards.txt";
+		}
+		Oculus.Platform.Leaderboards.Load(boardsFile);
 		EngineHost.sceneLoaded += delegate (string name)
 		{
 			Console.WriteLine("== scene " + name);
@@ -36,10 +44,16 @@ public static class Program
 		while ((line = Console.In.ReadLine()) != null)
 		{
 			Run(line.Trim());
-			EngineHost.SavePrefs(prefsFile);
+			Save();
 		}
-		EngineHost.SavePrefs(prefsFile);
+		Save();
 		return 0;
+	}
+
+	static void Save()
+	{
+		EngineHost.SavePrefs(prefsFile);
+		Oculus.Platform.Leaderboards.Save(boardsFile);
 	}
 
 	/// <summary>

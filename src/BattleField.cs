@@ -43,7 +43,7 @@ public class BattleField : MonoBehaviour {
 	
 	IEnumerator StartWaves(){
 		// Each 7 s tick spawns one wave, unless the enemy count has already reached the cap. After
-		// the last wave, the next field is opened only once the count is zero.
+		// the last wave, the next field (none after the last) is opened only once the count is zero.
 		while(SpawnSystem.m_Instance.currentField == index){
 			yield return new WaitForSeconds(7f);
 			if(SpawnSystem.m_Instance.maxEnemyNum <= GameManager.m_Instance.enemyNum){
@@ -56,7 +56,7 @@ public class BattleField : MonoBehaviour {
 				}
 				nextWave += 1;
 			}else{
-				if(GameManager.m_Instance.enemyNum == 0){
+				if(GameManager.m_Instance.enemyNum == 0 && index + 1 < SpawnSystem.m_Instance.battleFields.Length){
 					//Next field
 					SpawnSystem.m_Instance.NextBattle();
 				}

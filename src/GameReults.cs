@@ -199,22 +199,12 @@ public class GameReults : MonoBehaviour
 				}
 				ShowLoaclLeaderboard ();
     }
-    /// <summary>
-    /// Adds a coin reward here, and ShowGameRults(true) adds it again, so a win pays enemyKilled/10
-    /// twice.
-    /// </summary>
     public void GameWin(){
     lose._SetActiveRecursively(false);
         score = GameManager.m_Instance.score;
         score_txt.text = score.ToString();
         kills_txt.text = GameManager.m_Instance.enemyKilled.ToString();
         time_txt.text = GameManager.m_Instance.time.ToString("0.00");
-        //// update AlienAttackCoin
-        int all = PlayerPrefs.GetInt("AlienAttackCoin");
-        // Integer division: 25 kills give 2 coins.
-        int reward = GameManager.m_Instance.enemyKilled/10;
-        reward_txt.text = reward.ToString();
-        PlayerPrefs.SetInt("AlienAttackCoin",all+reward);
         switch (GameManager.m_Instance.gameMode)
         {
                 case GameManager.GameMode.survival:

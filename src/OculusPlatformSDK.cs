@@ -129,7 +129,7 @@ public class OculusPlatformSDK : MonoBehaviour {
     }
     private void MineLeaderboardGetCallback(Message<LeaderboardEntryList> message)
     {
-        if (!message.IsError)
+        if (!message.IsError && message.Data.Count > 0)
         {
             GlobalRankManager.m_Instance.yourRankPanel._SetActiveRecursively(true);
             // Only the first entry is read; the request asks for one row centred on the viewer.

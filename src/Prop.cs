@@ -23,14 +23,14 @@ public class Prop : MonoBehaviour {
 	public virtual void OnEnable () {
 		// The hold position is captured when enabled, so the object must be in place at that
 		// moment.
-		inPosition = transform.position;
+		inPosition = transform.localPosition;
 	}
 	
 	public virtual void PropIn () {
 		Player.m_Instance.currentProp = this;
 		inHand = true;
 		volume = 1;
-		transform.position = inPosition;
+		transform.localPosition = inPosition;
 	}
 	public virtual void PropOut () {
 		inHand = false;

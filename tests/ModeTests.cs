@@ -174,6 +174,8 @@ public class ModeTests
 		Assert.True(GameManager.m_Instance.isGameEnd);
 		Assert.True(GameReults.m_Instance.win.activeInHierarchy);
 		Assert.False(GameReults.m_Instance.lose.activeInHierarchy);
+		// The last field opens no next one.
+		Assert.DoesNotContain(TestScene.Logged(() => Play.Wait(8f)), m => m.Contains("Exception"));
 	}
 
 	[Fact]

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using Oculus.Platform;
 using UnityEngine;
 using Xunit;
@@ -208,6 +210,56 @@ public class ResultTests
 		Assert.Equal(-9999f, R.globalRank.localPosition.y);
 	}
 
+	/// <summary>
+	/// On a board with no row at all, the own-rank panel stays hidden.
+	/// </summary>
+	[Fact]
+	public void GlobalOnAnEmptyBoardKeepsTheOwnRankHidden()
+	{
+		Round("Survival");
+		Lose(0, 0);
+		Play.Wait(0.5f);
+		Assert.Empty(TestScene.Logged(() => Play.Shoot("GlobalButton")));
+		Assert.Equal(string.Empty, GlobalRankManager.m_Instance.loading.text);
+		Assert.False(GlobalRankManager.m_Instance.yourRankPanel.activeSelf);
+	}
+
+	/// <summary>
+	/// The host keeps the boards between starts: a best uploaded in one start is on the board in
+	/// the next.
+	/// </summary>
+	[Fact]
+	public void BoardKeepsTheEntriesOfAnEarlierStart()
+	{
+		string dir = Directory.CreateTempSubdirectory().FullName;
+		Environment.SetEnvironmentVariable("PREFS_FILE", Path.Combine(dir, "prefs.txt"));
+		Environment.SetEnvironmentVariable("BOARDS_FILE", Path.Combine(dir, "boards.txt"));
+		try
+		{
+			HostStart("wait 6", "aim SurvivalMode", "key Space", "wait 0.5", "aim SurvivalEgypt", "key Space", "wait 11", "aim enemy", "key Space", "wait 15");
+			HostStart();
+			Core.Initialize(null);
+			Assert.Equal(new[] { "Player:10" }, Board("Survival_Egypt"));
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("PREFS_FILE", null);
+			Environment.SetEnvironmentVariable("BOARDS_FILE", null);
+			Directory.Delete(dir, true);
+		}
+	}
+
+	/// <summary>
+	/// A new start of the host: a fresh engine and service, then the commands.
+	/// </summary>
+	static void HostStart(params string[] commands)
+	{
+		TestScene.Begin();
+		Core.Reset();
+		Console.SetIn(new StringReader(string.Join("\n", commands)));
+		Program.Main(new string[0]);
+	}
+
 	// ---- rules of the results ----
 
 	/// <summary>
@@ -262,8 +314,8 @@ public class ResultTests
 	}
 
 	/// <summary>
-	/// A won stage keeps its result on screen for 2 s, then shows the local ranks with the new row
-	/// (no global button in stage mode); restart then reloads through Loading.
+	/// A won stage pays its coins once and keeps its result on screen for 2 s, then shows the local
+	/// ranks with the new row (no global button in stage mode); restart then reloads through Loading.
 	/// </summary>
 	[Fact]
 	public void WonStageShowsLocalRanksAfterTwoSecondsAndRestartLoads()
@@ -271,7 +323,10 @@ public class ResultTests
 		Round("Stage");
 		PlayerPrefs.SetInt(StageKey + "0", 80);
 		GameManager.m_Instance.score = 90;
+		GameManager.m_Instance.enemyKilled = 17;
 		GameManager.m_Instance.GameWin();
+		Assert.Equal("1", R.reward_txt.text);
+		Assert.Equal(1, PlayerPrefs.GetInt("AlienAttackCoin"));
 		Assert.True(R.results.activeSelf);
 		Assert.False(R.leadboard.activeSelf);
 		Assert.False(R.lose.activeSelf);

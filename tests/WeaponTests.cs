@@ -81,6 +81,23 @@ public class WeaponTests
 		Assert.True(Playing("explosion"));
 	}
 
+	/// <summary>
+	/// The hand grenade is held and thrown where the player stands after the stage has moved them.
+	/// </summary>
+	[Fact]
+	public void HandGrenadeIsThrownFromTheHandOnTheNextField()
+	{
+		Play.Map("Egypt", "Stage");
+		Transform rig = GameManager.m_Instance.transform;
+		rig.position = SpawnSystem.m_Instance.battleFields[1].transform.position;
+		Play.Key(KeyCode.Minus);
+		EngineHost.Press(KeyCode.Mouse0);
+		Play.Wait(0.5f);
+		EngineHost.Release(KeyCode.Mouse0);
+		EngineHost.Step();
+		Assert.True(Vector3.Distance(Clones("GrenadeBullet")[0].transform.position, rig.position) < 3);
+	}
+
 	// ---- rules ----
 
 	[Theory]

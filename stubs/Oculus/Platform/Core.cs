@@ -15,10 +15,7 @@ namespace Oculus.Platform {
 		public static bool reachable = true;
 
 		/// <summary>Whether Initialize was called since the start or the last Reset.</summary>
-		public static bool initialized { get; private set; }
-
-		/// <summary>The app id given to the last Initialize.</summary>
-		public static string appId { get; private set; }
+		internal static bool initialized { get; private set; }
 
 		/// <summary>
 		/// Clears all boards and queued requests, forgets Initialize, and puts viewerId and reachable
@@ -28,7 +25,6 @@ namespace Oculus.Platform {
 			Leaderboards.Clear();
 			Request.ClearQueue();
 			initialized = false;
-			appId = null;
 			viewerId = DefaultViewerId;
 			reachable = true;
 		}
@@ -36,7 +32,6 @@ namespace Oculus.Platform {
 		// ---- the SDK's member used by the game ----
 
 		public static void Initialize(string appId) {
-			Core.appId = appId;
 			initialized = true;
 		}
 	}

@@ -13,11 +13,6 @@ namespace Oculus.Platform {
 		public bool IsError {
 			get { return error != null; }
 		}
-
-		/// <summary>What went wrong, or null (host/tests).</summary>
-		public string errorText {
-			get { return error; }
-		}
 	}
 
 	public class Message<T> : Message {
