@@ -5,8 +5,8 @@ using UnityEngine;
 
 public class Reporter : MonoBehaviour {
 
-	public const float lineHeight = 20f;
-	public const float lineWidth = 800f;
+	const float lineHeight = 20f;
+	const float lineWidth = 800f;
 
 	/// <summary>The messages received while enabled, oldest first.</summary>
 	public List<string> messages = new List<string>();

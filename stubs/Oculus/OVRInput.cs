@@ -63,10 +63,6 @@ public static class OVRInput {
 
 	// ---- the SDK's members used by the game ----
 
-	public static bool Get(Button button) {
-		return held.Contains(button);
-	}
-
 	public static bool Get(Button button, Controller controller) {
 		return IsControllerConnected(controller) && held.Contains(button);
 	}
@@ -77,10 +73,6 @@ public static class OVRInput {
 
 	public static bool GetDown(Button button, Controller controller) {
 		return IsControllerConnected(controller) && downEdges.Contains(button);
-	}
-
-	public static bool GetUp(Button button) {
-		return upEdges.Contains(button);
 	}
 
 	public static bool GetUp(Button button, Controller controller) {

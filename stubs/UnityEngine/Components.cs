@@ -58,7 +58,7 @@ namespace UnityEngine
 			m_Length = length;
 		}
 
-		public float length { get { return m_Length; } }
+		internal float length { get { return m_Length; } }
 	}
 
 	public class AudioSource : Behaviour

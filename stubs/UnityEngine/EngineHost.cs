@@ -282,7 +282,7 @@ namespace UnityEngine
 			Action build;
 			if (!s_Scenes.TryGetValue(name, out build))
 			{
-				Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings");
+				Debug.LogError("no scene named " + name + " is registered");
 				return;
 			}
 			if (single)
@@ -436,7 +436,7 @@ namespace UnityEngine
 			MethodInfo m = Messages.Find(target.GetType(), methodName, 0);
 			if (m == null)
 			{
-				Debug.LogError("Trying to Invoke method: " + target.GetType().Name + "." + methodName + " couldn't be called.");
+				Debug.LogError("no method " + target.GetType().Name + "." + methodName + " to invoke");
 				return;
 			}
 			s_Invokes.Add(new InvokeEntry { target = target, method = m, due = Time.s_Time + time, repeat = repeat });

@@ -76,10 +76,10 @@ namespace UnityEngine
 	[Serializable]
 	public struct Quaternion
 	{
-		public float x;
-		public float y;
-		public float z;
-		public float w;
+		float x;
+		float y;
+		float z;
+		float w;
 
 		public Quaternion(float x, float y, float z, float w)
 		{
@@ -237,12 +237,12 @@ namespace UnityEngine
 	[Serializable]
 	public struct Color
 	{
-		public float r;
-		public float g;
-		public float b;
-		public float a;
+		float r;
+		float g;
+		float b;
+		float a;
 
-		public Color(float r, float g, float b, float a)
+		Color(float r, float g, float b, float a)
 		{
 			this.r = r;
 			this.g = g;
@@ -306,7 +306,7 @@ namespace UnityEngine
 	{
 		static System.Random s_Random = new System.Random();
 
-		public static void InitState(int seed)
+		internal static void InitState(int seed)
 		{
 			s_Random = new System.Random(seed);
 		}

@@ -26,7 +26,7 @@ namespace UnityEngine
 		{
 			if (!gameObject.activeInHierarchy)
 			{
-				Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
+				Debug.LogError("cannot start a coroutine on " + name + ": it is inactive");
 				return null;
 			}
 			Coroutine c = new Coroutine(this, routine);
@@ -40,7 +40,7 @@ namespace UnityEngine
 			MethodInfo m = Messages.Find(GetType(), methodName, 1);
 			if (m == null)
 			{
-				Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
+				Debug.LogError("no coroutine " + GetType().Name + "." + methodName + " to start");
 				return null;
 			}
 			return StartCoroutine((IEnumerator)m.Invoke(this, new object[] { value }));

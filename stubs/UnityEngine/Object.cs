@@ -110,7 +110,7 @@ namespace UnityEngine
 			set { m_Tag = value; }
 		}
 
-		public bool CompareTag(string tag)
+		internal bool CompareTag(string tag)
 		{
 			return m_Tag == tag;
 		}
@@ -161,7 +161,7 @@ namespace UnityEngine
 			return default(T);
 		}
 
-		public T GetComponentInChildren<T>()
+		internal T GetComponentInChildren<T>()
 		{
 			if (!activeInHierarchy)
 			{
@@ -257,7 +257,7 @@ namespace UnityEngine
 			return m_GameObject.GetComponentInChildren<T>();
 		}
 
-		public T GetComponentInParent<T>()
+		internal T GetComponentInParent<T>()
 		{
 			return m_GameObject.GetComponentInParent<T>();
 		}
@@ -283,8 +283,8 @@ namespace UnityEngine
 
 	public enum Space
 	{
-		World = 0,
-		Self = 1
+		World,
+		Self
 	}
 
 	public class Transform : Component

@@ -15,7 +15,6 @@ namespace UnityEngine
 			set { m_Enabled = value; }
 		}
 
-		internal virtual Vector3 LocalCenter { get { return Vector3.zero; } }
 		internal virtual Vector3 LocalSize { get { return Vector3.one; } }
 
 		internal bool Live
@@ -29,7 +28,7 @@ namespace UnityEngine
 		internal void Bounds(out Vector3 min, out Vector3 max)
 		{
 			Vector3 s = transform.lossyScale;
-			Vector3 c = transform.position + transform.rotation * Vector3.Scale(s, LocalCenter);
+			Vector3 c = transform.position;
 			Vector3 size = Vector3.Scale(s, LocalSize);
 			Vector3 e = new Vector3(Math.Abs(size.x), Math.Abs(size.y), Math.Abs(size.z)) / 2;
 			min = c - e;
@@ -47,10 +46,8 @@ namespace UnityEngine
 
 	public class BoxCollider : Collider
 	{
-		public Vector3 center = Vector3.zero;
 		public Vector3 size = Vector3.one;
 
-		internal override Vector3 LocalCenter { get { return center; } }
 		internal override Vector3 LocalSize { get { return size; } }
 	}
 

@@ -14,7 +14,7 @@ namespace UnityEngine
 		public bool allowSceneActivation = true;
 
 		public float progress { get { return m_Progress; } }
-		public bool isDone { get { return m_Done; } }
+		internal bool isDone { get { return m_Done; } }
 	}
 }
 
@@ -22,8 +22,8 @@ namespace UnityEngine.SceneManagement
 {
 	public enum LoadSceneMode
 	{
-		Single = 0,
-		Additive = 1
+		Single,
+		Additive
 	}
 
 	public static class SceneManager

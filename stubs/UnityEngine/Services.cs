@@ -25,19 +25,18 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None = 0,
-		Space = 32,
-		Minus = 45,
-		B = 98,
-		D = 100,
-		Escape = 27,
-		UpArrow = 273,
-		DownArrow = 274,
-		RightArrow = 275,
-		LeftArrow = 276,
-		Mouse0 = 323,
-		JoystickButton15 = 345,
-		Joystick1Button1 = 351
+		Space,
+		Minus,
+		B,
+		D,
+		Escape,
+		UpArrow,
+		DownArrow,
+		RightArrow,
+		LeftArrow,
+		Mouse0,
+		JoystickButton15,
+		Joystick1Button1
 	}
 
 	public static class Input
@@ -163,11 +162,9 @@ namespace UnityEngine
 
 	public enum LogType
 	{
-		Error = 0,
-		Assert = 1,
-		Warning = 2,
-		Log = 3,
-		Exception = 4
+		Error,
+		Log,
+		Exception
 	}
 
 	public static class Debug
@@ -177,12 +174,12 @@ namespace UnityEngine
 			Write(message == null ? "Null" : message.ToString(), string.Empty, LogType.Log);
 		}
 
-		public static void LogError(object message)
+		internal static void LogError(object message)
 		{
 			Write(message == null ? "Null" : message.ToString(), string.Empty, LogType.Error);
 		}
 
-		public static void LogException(Exception exception)
+		internal static void LogException(Exception exception)
 		{
 			Write(exception.GetType().Name + ": " + exception.Message, exception.StackTrace ?? string.Empty, LogType.Exception);
 		}
