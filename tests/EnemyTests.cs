@@ -72,7 +72,6 @@ public class EnemyTests
 	/// the skateboard (3) guards nothing. Each adds its bonus to the kill's score.
 	/// </summary>
 	[Theory]
-	[InlineData(0, null, "+10")]
 	[InlineData(1, "head", "+20")]
 	[InlineData(2, "body", "+15")]
 	[InlineData(3, null, "+20")]

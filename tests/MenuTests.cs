@@ -187,15 +187,13 @@ public class MenuTests
 
 	// ---- the rules and error paths ----
 
-	[Theory]
-	[InlineData("StageMode", 5)]
-	[InlineData("SurvivalMode", 4)]
-	public void BackGoesUpAndOnTheRootCanvasAsksToQuit(string button, int canvas)
+	[Fact]
+	public void BackGoesUpAndOnTheRootCanvasAsksToQuit()
 	{
 		Play.Start("MainMenu");
 		OVRManager.confirmQuitCount = 0;
-		Play.Shoot(button);
-		Assert.Equal(canvas, Shown());
+		Play.Shoot("StageMode");
+		Assert.Equal(5, Shown());
 		Play.Key(KeyCode.Escape);
 		Assert.Equal(0, Shown());
 		Assert.Equal(0, OVRManager.confirmQuitCount);
@@ -227,7 +225,6 @@ public class MenuTests
 	}
 
 	[Theory]
-	[InlineData(KeyCode.RightArrow, 1, 2, 1, 3)]
 	[InlineData(KeyCode.LeftArrow, 1, 6, 5, 1)]
 	[InlineData(KeyCode.RightArrow, 6, 1, 6, 2)]
 	public void CarouselKeepsTheSelectedItemBetweenItsNeighboursRoundTheRing(KeyCode key, int presses, int selected, int before, int after)

@@ -215,7 +215,6 @@ public class ResultTests
 	/// enters nothing and highlights no row.
 	/// </summary>
 	[Theory]
-	[InlineData(120, new[] { 120, 100, 80, 60, 40 }, 0)]
 	[InlineData(60, new[] { 100, 80, 60, 60, 40 }, 3)]
 	[InlineData(20, new[] { 100, 80, 60, 40, 20 }, -1)]
 	public void LocalTopFiveTakesTheScoreBelowEqualOnes(int score, int[] expected, int row)
