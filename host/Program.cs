@@ -14,17 +14,9 @@ public static class Program
 
 	public static int Main(string[] args)
 	{
-		prefsFile = Environment.GetEnvironmentVariable("PREFS_FILE");
-		if (string.IsNullOrEmpty(prefsFile))
-		{
-			prefsFile = "host-prefs.txt";
-		}
+		prefsFile = FileSetting("PREFS_FILE", "host-prefs.txt");
 		EngineHost.LoadPrefs(prefsFile);
-		boardsFile = Environment.GetEnvironmentVariable("BOARDS_FILE");
-		if (string.IsNullOrEmpty(boardsFile))
-		{
-			boardsFile = "host-boards.txt";
-		}
+		boardsFile = FileSetting("BOARDS_FILE", "host-boards.txt");
 		Oculus.Platform.Leaderboards.Load(boardsFile);
 		EngineHost.sceneLoaded += delegate (string name)
 		{
@@ -48,6 +40,15 @@ public static class Program
 		}
 		Save();
 		return 0;
+	}
+
+	/// <summary>
+	/// The file named by the environment variable, else the default in the working directory.
+	/// </summary>
+	static string FileSetting(string variable, string fallback)
+	{
+		string file = Environment.GetEnvironmentVariable(variable);
+		return string.IsNullOrEmpty(file) ? fallback : file;
 	}
 
 	static void Save()
