@@ -103,7 +103,7 @@ public class BattleField : MonoBehaviour {
 		enemy.GetComponent<Enemy>().Revert(buff);
 		// Coroutines left over from pooled reuse are stopped before the new move starts.
 		enemy.GetComponent<Enemy>().StopAllCoroutines();
-		StartCoroutine(enemy.GetComponent<Enemy>().StartMove(Player.m_Instance.transform));
+		enemy.GetComponent<Enemy>().StartCoroutine(enemy.GetComponent<Enemy>().StartMove(Player.m_Instance.transform));
 		enemy.transform.SetParent(SpawnSystem.m_Instance.enemyRoot);
 		// enemyNum counts monsters, not objects; one object can add several.
 		GameManager.m_Instance.enemyNum += enemy.GetComponent<Enemy>().numOfMonster;

@@ -67,11 +67,16 @@ public class EnemyAlert : MonoBehaviour {
 					}
 				}
 
-				// Arrows are turned on here but turned off only when enemyRoot is empty.
+				// Arrows show while the nearest enemy is within 25 units.
 				if(Vector3.Distance(nearestEnemy.position, player.position) < 25)
 				{
 					leftArrow.canvasRenderer.SetAlpha(1);
 					rightArrow.canvasRenderer.SetAlpha(1);
+				}
+				else
+				{
+					leftArrow.canvasRenderer.SetAlpha(0);
+					rightArrow.canvasRenderer.SetAlpha(0);
 				}
 			}
 			else

@@ -36,9 +36,10 @@ public class EnemyFragment : MonoBehaviour
 	{
 		transform.parent = Parent;
 		transform.localPosition = originalPosition;
-		transform.localRotation = new Quaternion (0, 0, 0, 0);
+		transform.localRotation = Quaternion.identity;
 
 		m_IsDead = false;
+		m_IsFlying = false;
 		hp = 10;
 		gameObject._SetActiveRecursively (true);
 	}

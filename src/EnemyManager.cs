@@ -96,8 +96,9 @@ public class EnemyManager : MonoBehaviour {
 
 		if(gameMode == GameMode.survival)
 		{
-			// The first sub-wave of each block of six brings up the next-wave board.
-			if(subWave % 6 == 0)
+			// The first sub-wave of each block of six brings up the next-wave board, once it is
+			// under the cap.
+			if(subWave % 6 == 0 && enemyNum < maxEnemyNum)
 			{
 				TipBoardManager.m_Instance.NextWave();
 			}
@@ -190,6 +191,11 @@ public class EnemyManager : MonoBehaviour {
 					ufoRoot.FindChild("UFO").GetComponent<Animator>().PlayInFixedTime("UFO_idle");
 					StartCoroutine("UFO", type);
 				}
+			}
+			else
+			{
+				Invoke ("SpawnEnemy", 3);
+				return;
 			}
 		}
 

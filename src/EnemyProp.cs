@@ -49,7 +49,7 @@ public class EnemyProp : MonoBehaviour {
 		transform.GetComponent<MeshCollider>().enabled = false;
 		transform.parent = Parent;
 		transform.localPosition = originalPosition;
-		transform.localRotation = new Quaternion (0, 0, 0, 0);
+		transform.localRotation = Quaternion.identity;
 		
 		isActive = true;
 		hp = fullHp;

@@ -43,7 +43,6 @@ public class GrenadeBullet : Bullet {
             {
                 if (ahit.collider.CompareTag("enemy") || ahit.collider.CompareTag("plane"))
                 {
-                    this.Explode();
                     this.Deactivate();
                 }
             }

@@ -146,13 +146,18 @@ public class OculusPlatformSDK : MonoBehaviour {
     {
         if(message.IsError)
         {
-            // On error the same entry is written again, with no limit on the number of attempts.
-            UploadLeaderboardEntry(templeadboardname, tempscore);
+            // On error the same entry is written again 3 seconds later, until a write succeeds.
+            Invoke("ResendLeaderboardEntry", 3f);
         }
         else
         {
             templeadboardname = string.Empty;
             tempscore = string.Empty;
         }
+    }
+
+    private void ResendLeaderboardEntry()
+    {
+        UploadLeaderboardEntry(templeadboardname, tempscore);
     }
 }

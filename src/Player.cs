@@ -80,9 +80,8 @@ public class Player : MonoBehaviour {
 		availableWeapons = new Weapon[6];
 		weaponNo = new int[6];
 		availableWeapons[0] = weapons[0];
-		// Keys 1 to 6 are checked, but availableWeapons has only 6 slots, so a sixth unlock would
-		// land at index 6 and go out of range.
-		for(int i = 1;i < 7;i ++ ){
+		// Keys 2 to 6 are checked; key 1 is weapons[0], always in slot 0 whatever is saved.
+		for(int i = 2;i < 7;i ++ ){
 			if(PlayerPrefs.GetInt("AlienAttack_"+i.ToString()) == 1){
 				weaponNum ++;
 				availableWeapons[weaponNum] = weapons[i-1];

@@ -28,7 +28,7 @@ public class Shield : EnemyFragment {
 	{
 		transform.parent = Parent;
 		transform.localPosition = originalPosition;
-		transform.localRotation = new Quaternion (0, 0, 0, 0);
+		transform.localRotation = Quaternion.identity;
 		
 		m_IsDead = false;
 		// Unlike EnemyFragment, a shield piece comes back with 1 hp.

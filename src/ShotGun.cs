@@ -74,8 +74,8 @@ public class ShotGun : Weapon {
 					if(null != bulletEffect)
 					{
 						bulletEffect.transform.position = hit_1.point;
-						// All-zero quaternion components, passed as the effect's rotation.
-						bulletEffect.transform.rotation = new Quaternion(0,0,0,0);
+						// The effect is placed unrotated.
+						bulletEffect.transform.rotation = Quaternion.identity;
 						bulletEffect._SetActiveRecursively(true);
 					}
 				}
@@ -105,7 +105,7 @@ public class ShotGun : Weapon {
 					if(null != bulletEffect)
 					{
 						bulletEffect.transform.position = hit_2.point;
-						bulletEffect.transform.rotation = new Quaternion(0,0,0,0);
+						bulletEffect.transform.rotation = Quaternion.identity;
 						bulletEffect._SetActiveRecursively(true);
 					}
 				}
@@ -134,7 +134,7 @@ public class ShotGun : Weapon {
 					if(null != bulletEffect)
 					{
 						bulletEffect.transform.position = hit_3.point;
-						bulletEffect.transform.rotation = new Quaternion(0,0,0,0);
+						bulletEffect.transform.rotation = Quaternion.identity;
 						bulletEffect._SetActiveRecursively(true);
 					}
 				}
@@ -164,7 +164,7 @@ public class ShotGun : Weapon {
 					if(null != bulletEffect)
 					{
 						bulletEffect.transform.position = hit_4.point;
-						bulletEffect.transform.rotation = new Quaternion(0,0,0,0);
+						bulletEffect.transform.rotation = Quaternion.identity;
 						bulletEffect._SetActiveRecursively(true);
 					}
 				}
@@ -182,7 +182,34 @@ public class ShotGun : Weapon {
 		
 		
 		
-		// Fire point fp_5 is skipped here; this is the sixth pellet.
+		// Same handling for the fifth fire point.
+		ray_5 = new Ray(fp_5.position, fp_5.forward*50);
+		if(Physics.Raycast(ray_5, out hit_5, 50))
+		{
+			if(hit_5.collider.tag == "enemy")
+			{
+				if(hit_5.collider != null)
+				{
+					GameObject bulletEffect = xmCacheManager.m_Instance.Get(CacheType.bulletEffect);
+					if(null != bulletEffect)
+					{
+						bulletEffect.transform.position = hit_5.point;
+						bulletEffect.transform.rotation = Quaternion.identity;
+						bulletEffect._SetActiveRecursively(true);
+					}
+				}
+				
+				if(hit_5.collider.GetComponent<EnemyFragment>().fragmentType == FragmentType.Head)
+				{
+					hit_5.collider.GetComponent<EnemyFragment>().ApplyDamage(headDamage);
+				}
+				else{
+					hit_5.collider.GetComponent<EnemyFragment>().ApplyDamage(damage);
+				}
+			}
+		}
+		
+		// Same handling for the sixth fire point.
 		ray_6 = new Ray(fp_6.position, fp_6.forward*50);
 		if(Physics.Raycast(ray_6, out hit_6, 50))
 		{
@@ -194,7 +221,7 @@ public class ShotGun : Weapon {
 					if(null != bulletEffect)
 					{
 						bulletEffect.transform.position = hit_6.point;
-						bulletEffect.transform.rotation = new Quaternion(0,0,0,0);
+						bulletEffect.transform.rotation = Quaternion.identity;
 						bulletEffect._SetActiveRecursively(true);
 					}
 				}
@@ -222,7 +249,7 @@ public class ShotGun : Weapon {
 					if(null != bulletEffect)
 					{
 						bulletEffect.transform.position = hit_7.point;
-						bulletEffect.transform.rotation = new Quaternion(0,0,0,0);
+						bulletEffect.transform.rotation = Quaternion.identity;
 						bulletEffect._SetActiveRecursively(true);
 					}
 				}

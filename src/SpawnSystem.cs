@@ -35,8 +35,8 @@ public class SpawnSystem : MonoBehaviour {
 			cameraRoot = GameManager.m_Instance.transform.FindChild("CameraRoot");
 			m_Camera = GameManager.m_Instance.transform;
 			cameraRoot.SetParent(null);
-			playerAgent = cameraRoot.GetComponent<NavMeshAgent>();
 		}
+		playerAgent = cameraRoot.GetComponent<NavMeshAgent>();
 
 		if(animator == null){
 			animator = GameObject.Find("WeaponRoot/Weapons").GetComponent<Animator>();

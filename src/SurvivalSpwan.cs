@@ -53,27 +53,27 @@ public class SurvivalSpwan : MonoBehaviour
                     GenerateSubWave(currentWave.subWaves[nextSubWave]);
                     currentWave.subWaves[nextSubWave].subWaveFinished = true;
                     nextSubWave += 1;
+                }
 
-                    // After the last sub-wave the wave is marked finished and the sub-wave index
-                    // goes back to 0. currentWave changes only while nextWave still indexes
-                    // survivalWavs.
-                    if (nextSubWave == currentWave.subWaves.Count)
+                // After the last sub-wave the wave is marked finished and the sub-wave index
+                // goes back to 0. currentWave changes only while nextWave still indexes
+                // survivalWavs.
+                if (nextSubWave == currentWave.subWaves.Count)
+                {
+
+                    nextWave += 1;
+                    if (nextWave >= survivalWavs.Count)
                     {
+                        nextWave = 4;
 
-                        nextWave += 1;
-                        if (nextWave >= survivalWavs.Count)
-                        {
-                            nextWave = 4;
-
-                        }
-                        currentWave.waveFinished = true;
-
-                        if (nextWave < survivalWavs.Count)
-                        {                            
-                            currentWave = survivalWavs[nextWave];
-                        }
-                        nextSubWave = 0;
                     }
+                    currentWave.waveFinished = true;
+
+                    if (nextWave < survivalWavs.Count)
+                    {                            
+                        currentWave = survivalWavs[nextWave];
+                    }
+                    nextSubWave = 0;
                 }
             }
         }
@@ -160,9 +160,9 @@ public class SurvivalSpwan : MonoBehaviour
         go._SetActiveRecursively(true);
         go.GetComponent<Enemy>().Revert(buff);
         // Coroutines left on a reused enemy are stopped before the new move starts. The move
-        // coroutine runs on this spawner, not on the enemy.
+        // coroutine runs on the enemy, so the next reuse stops it too.
         go.GetComponent<Enemy>().StopAllCoroutines();
-        StartCoroutine(go.GetComponent<Enemy>().StartMove(Player.m_Instance.transform));
+        go.GetComponent<Enemy>().StartCoroutine(go.GetComponent<Enemy>().StartMove(Player.m_Instance.transform));
         go.transform.SetParent(enemyRoot);
 
         // enemyNum counts monsters, not objects: each spawn adds its numOfMonster.

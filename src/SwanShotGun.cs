@@ -52,7 +52,7 @@ public class SwanShotGun : Weapon {
 					if(effect != null) 
 					{
 						effect.transform.position = hit_1.point;
-						effect.transform.rotation = new Quaternion(0,0,0,0);
+						effect.transform.rotation = Quaternion.identity;
 	
 						effect._SetActiveRecursively(true);
 					}
@@ -82,7 +82,7 @@ public class SwanShotGun : Weapon {
 					if(effect != null) 
 					{
 						effect.transform.position = hit_2.point;
-						effect.transform.rotation = new Quaternion(0,0,0,0);
+						effect.transform.rotation = Quaternion.identity;
 	
 						effect._SetActiveRecursively(true);
 					}
@@ -110,7 +110,7 @@ public class SwanShotGun : Weapon {
 					if(effect != null) 
 					{
 						effect.transform.position = hit_3.point;
-						effect.transform.rotation = new Quaternion(0,0,0,0);
+						effect.transform.rotation = Quaternion.identity;
 	
 						effect._SetActiveRecursively(true);
 					}
@@ -137,7 +137,7 @@ public class SwanShotGun : Weapon {
 					if(effect != null) 
 					{
 						effect.transform.position = hit_4.point;
-						effect.transform.rotation = new Quaternion(0,0,0,0);
+						effect.transform.rotation = Quaternion.identity;
 	
 						effect._SetActiveRecursively(true);
 					}

@@ -137,7 +137,7 @@ public class Weapon : MonoBehaviour {
 				if(effect != null) 
 				{
 					effect.transform.position = aimHit.point;
-					effect.transform.rotation = new Quaternion(0,0,0,0);
+					effect.transform.rotation = Quaternion.identity;
 
 					effect._SetActiveRecursively(true);
 				}

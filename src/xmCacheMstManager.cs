@@ -30,9 +30,9 @@ public class xmCacheMstManager : xmCacheBase {
 	
     public override void Init()
     {
-        // Starts at 1, so Prefabs[0] is never instantiated and kind 0 never matches. For example,
-        // 4 prefabs with m_MaxCount 5 give 15 monsters.
-        for (int j = 1; j < Prefabs.Length; j++)
+        // Every prefab is pooled m_MaxCount times under its index as kind. For example, 4 prefabs
+        // with m_MaxCount 5 give 20 monsters.
+        for (int j = 0; j < Prefabs.Length; j++)
         {
             for (int i = 0; i < m_MaxCount; i++)
             {

@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
@@ -153,6 +154,60 @@ public class ModeTests
 		Play.Wait(3f);
 		Assert.Equal(2, manager.subWave);
 		Assert.Equal(16, manager.enemyNum);
+	}
+
+	[Fact]
+	public void EnemyManagerStartingAtTheCapTriesItsFirstEntryAgain()
+	{
+		Play.Map("Egypt", "Survival");
+		EnemyManager manager = DataSpawner();
+		for (int i = 0; i < 15; i++)
+		{
+			manager.GenerateEnemy(CacheType.enemy_octopus, new Vector3(-14 + 2 * i, 0, 30), 0);
+		}
+		Play.Wait(1.2f);
+		string wave = TipBoardManager.m_Instance.wave_text.text;
+		Play.Wait(2f);
+		Assert.Equal(0, manager.subWave);
+		Assert.Equal(wave, TipBoardManager.m_Instance.wave_text.text);
+		Kill();
+		Play.Wait(3.1f);
+		Assert.Equal(1, manager.subWave);
+		Assert.Equal(16, manager.enemyNum);
+		Assert.NotEqual(wave, TipBoardManager.m_Instance.wave_text.text);
+	}
+
+	[Fact]
+	public void SurvivalWaveOfOneSubWaveGoesOnToTheNextWave()
+	{
+		Play.Map("Egypt", "Survival");
+		EngineHost.Step();
+		SurvivalSpwan spawn = SurvivalSpwan.m_Instance;
+		spawn.survivalWavs[0].subWaves.RemoveRange(1, spawn.survivalWavs[0].subWaves.Count - 1);
+		Play.Wait(6.1f);
+		Play.Key(KeyCode.D);
+		Assert.DoesNotContain(TestScene.Logged(() => Play.Wait(6f)), m => m.Contains("Exception"));
+		Assert.Equal(spawn.survivalWavs[1].subWaves[0].count, spawn.enemies.Count);
+	}
+
+	[Fact]
+	public void FieldsMoveThePlayerWhenTheSceneSetsTheCameraRoot()
+	{
+		Play.Start("EgyptStageScene");
+		EngineHost.RegisterScene("EgyptStageSpawn", delegate
+		{
+			Scenes.StageSpawn(MapType.egypt);
+			SpawnSystem spawn = GameObject.Find("SpawnSystem").GetComponent<SpawnSystem>();
+			spawn.cameraRoot = GameManager.m_Instance.transform.Find("CameraRoot");
+			spawn.cameraRoot.SetParent(null);
+			spawn.m_Camera = GameManager.m_Instance.transform;
+		});
+		SceneManager.LoadSceneAsync("EgyptStageSpawn", LoadSceneMode.Additive);
+		Play.Wait(0.1f);
+		SpawnSystem.m_Instance.NextBattle();
+		Play.Shoot("Arrow1");
+		Play.Wait(10.5f);
+		Assert.True(Vector3.Distance(GameManager.m_Instance.transform.position, SpawnSystem.m_Instance.battleFields[1].transform.position) < 3);
 	}
 
 	[Fact]

@@ -26,7 +26,7 @@ public class PoolTests
 		xmCacheMstManager mst = Pool<xmCacheMstManager>(manager, "monsters");
 		mst.m_Type = CacheType.enemy_giant;
 		mst.m_MaxCount = count;
-		mst.Prefabs = new[] { Prefab("none"), Prefab("giant"), Prefab("crab") };
+		mst.Prefabs = new[] { Prefab("worm"), Prefab("giant"), Prefab("crab") };
 		return mst;
 	}
 
@@ -106,8 +106,8 @@ public class PoolTests
 			Pool<xmCacheItemBoxManager>(manager, "boxes").m_Type = CacheType.None;
 		});
 		Assert.Contains("No such weapon box in cacheM4", TestScene.Logged(() => xmCacheManager.m_Instance.Get(CacheType.None, WeaponType.M4)));
-		Assert.Equal(new[] { 1, 1, 2, 2 }, mst._Cache.Select(c => c.m_kind));
-		Assert.Null(xmCacheManager.m_Instance.Get(CacheType.enemy_giant, 0));
+		Assert.Equal(new[] { 0, 0, 1, 1, 2, 2 }, mst._Cache.Select(c => c.m_kind));
+		Assert.StartsWith("worm(Clone)", xmCacheManager.m_Instance.Get(CacheType.enemy_giant, 0).name);
 		GameObject first = xmCacheManager.m_Instance.Get(CacheType.enemy_giant, 1);
 		Assert.StartsWith("giant(Clone)", first.name);
 		first.SetActive(true);
@@ -117,6 +117,6 @@ public class PoolTests
 		second.SetActive(true);
 		Assert.Null(xmCacheManager.m_Instance.Get(CacheType.enemy_giant, 1));
 		Assert.StartsWith("crab(Clone)", xmCacheManager.m_Instance.Get(CacheType.enemy_giant).name);
-		Assert.Equal(4, mst._Cache.Count);
+		Assert.Equal(6, mst._Cache.Count);
 	}
 }

@@ -359,8 +359,8 @@ public class ResultTests
 	// ---- online error paths and paging ----
 
 	/// <summary>
-	/// With the service down, the upload is sent again each frame and the ranks say "Network
-	/// Error"; once it is back, the retried upload lands.
+	/// With the service down, the upload is sent again 3 s after each failure and the ranks say
+	/// "Network Error"; once it is back, the retried upload lands.
 	/// </summary>
 	[Fact]
 	public void UnreachableServiceRetriesTheUploadAndSaysNetworkError()
@@ -369,13 +369,13 @@ public class ResultTests
 		Core.reachable = false;
 		Lose(150, 0);
 		Play.Wait(0.5f);
-		Assert.Equal(1, Request.pendingCount);
+		Assert.Equal(0, Request.pendingCount);
 		Play.Shoot("GlobalButton");
 		Assert.Equal("Network Error", GlobalRankManager.m_Instance.loading.text);
 		Assert.False(GlobalRankManager.m_Instance.yourRankPanel.activeSelf);
 
 		Core.reachable = true;
-		Play.Wait(0.1f);
+		Play.Wait(3f);
 		Assert.Equal(0, Request.pendingCount);
 		Assert.Equal(new[] { "Player:150" }, Board("Survival_Egypt"));
 	}

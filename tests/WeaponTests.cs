@@ -129,6 +129,21 @@ public class WeaponTests
 	}
 
 	[Fact]
+	public void ShotGunFiresItsFifthPellet()
+	{
+		TestScene.Begin();
+		Enter(4, false);
+		ShotGun gun = Assert.IsType<ShotGun>(Player.m_Instance.currentWeapon);
+		SpawnSystem.m_Instance.battleFields[0].SpawnEnemy(EnemyType.octopus, Vector3.zero, 0);
+		Enemy target = SpawnSystem.m_Instance.enemies[0].GetComponent<Enemy>();
+		Transform head = target.transform.Find("head");
+		// 25 units out, the other pellets pass the head of an enemy on the fifth one's line.
+		target.transform.position = gun.fp_5.position + gun.fp_5.forward * 25 - (head.position - target.transform.position);
+		Play.Key(KeyCode.Space);
+		Assert.True(target.m_IsDead);
+	}
+
+	[Fact]
 	public void EmptyClipReloadsWithFillBarRevolverNeverEmpties()
 	{
 		TestScene.Begin();
@@ -180,14 +195,15 @@ public class WeaponTests
 	static readonly string[] joinedGuns = { "Revolver", "", "Glock", "UMP45", "M10", "SwanShotGun" };
 
 	/// <summary>
-	/// From the menu with every shop weapon bought and weapon `last` (shop id, 0 the Revolver)
-	/// used last, into the Egypt stage as Loading loads it; joined, the player's hands hold the
-	/// guns no scene has (ids 2 to 5: Glock, UMP45, M10, SwanShotGun) as Player.Start expects.
+	/// From the menu with every shop weapon bought (the Revolver's key 1 saved too) and weapon
+	/// `last` (shop id, 0 the Revolver) used last, into the Egypt stage as Loading loads it; joined,
+	/// the player's hands hold the guns no scene has (ids 2 to 5: Glock, UMP45, M10, SwanShotGun)
+	/// as Player.Start expects.
 	/// </summary>
 	static void Enter(int last, bool joined)
 	{
 		Play.Start("MainMenu");
-		for (int i = 2; i <= 6; i++)
+		for (int i = 1; i <= 6; i++)
 		{
 			PlayerPrefs.SetInt("AlienAttack_" + i, 1);
 		}

@@ -89,7 +89,7 @@ namespace UnityEngine
 			this.w = w;
 		}
 
-		internal static Quaternion identity { get { return new Quaternion(0, 0, 0, 1); } }
+		public static Quaternion identity { get { return new Quaternion(0, 0, 0, 1); } }
 
 		/// <summary>
 		/// Unit length; a zero quaternion, which the scripts assign often, counts as identity.
