@@ -3,9 +3,9 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 11 (enemies) through the Egypt stage, and the rules it rests on: the combo bonus and its
-/// reset, the buffs' guard and score, the lizard's immunity, the turtle's shield; the treasure box
-/// circling the player (issue 7).
+/// Enemies through the Egypt stage, and the rules they rest on: the combo bonus and its reset,
+/// the buffs' guard and score, the lizard's immunity, the turtle's shield; the treasure box
+/// circling the player.
 /// </summary>
 public class EnemyTests
 {

@@ -4,15 +4,15 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Jobs 1 to 7 (splash, menu, language, input mode, shop, purchase, level start and loading)
-/// played from the host's scenes, then the rules and error paths they rest on.
+/// Splash, menu, language, input mode, shop, purchase, level start and loading, played from
+/// the host's scenes, then the rules and error paths they rest on.
 /// </summary>
 public class MenuTests
 {
 	// The carousel's slots beside and in the middle (ShopManager's position_2, _3, _4).
 	static readonly Vector3 left = new Vector3(-6.5f, 0, 0), middle = new Vector3(0, 0, -3), right = new Vector3(6.5f, 0, 0);
 
-	// ---- the jobs, one short test each ----
+	// ---- played from the start ----
 
 	[Fact]
 	public void SplashFadesTheLogoInAndOutThenLoadsTheMenu()

@@ -4,12 +4,12 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
-/// Jobs 12 to 14 (stage, survival, survival from the data file) through the maps' scenes, and the
-/// rules they rest on: the spawn caps, stage win on the last field, survival's repeat of wave five.
+/// Stage, survival and survival from the data file through the maps' scenes, and the rules
+/// they rest on: the spawn caps, stage win on the last field, survival's repeat of wave five.
 /// </summary>
 public class ModeTests
 {
-	// ---- jobs ----
+	// ---- played from the start ----
 
 	[Fact]
 	public void ClearedFieldShowsArrowShootingItMovesThePlayerToTheNextFieldsWaves()

@@ -6,8 +6,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 15 (pause), 16 (results) and 17 (online ranks), played on the host's scenes, and the
-/// rules and error paths they rest on.
+/// Pause, results and online ranks, played on the host's scenes, and the rules
+/// and error paths they rest on.
 /// </summary>
 public class ResultTests
 {
@@ -96,7 +96,7 @@ public class ResultTests
 		return scores;
 	}
 
-	// ---- job 15: pause ----
+	// ---- pause ----
 
 	[Fact]
 	public void PauseFreezesTheRoundAndTheResumeButtonOrAnyShotResumesIt()
@@ -141,7 +141,7 @@ public class ResultTests
 		Assert.Equal(1f, Time.timeScale);
 	}
 
-	// ---- job 16: results ----
+	// ---- results ----
 
 	[Fact]
 	public void LostSurvivalRoundShowsAndSavesItsResultAndBackGoesToTheMenu()
@@ -182,7 +182,7 @@ public class ResultTests
 		Assert.NotNull(GameObject.Find("MainMenuManager"));
 	}
 
-	// ---- job 17: online ranks ----
+	// ---- online ranks ----
 
 	[Fact]
 	public void GlobalButtonShowsTheTopRanksAndOwnRankAndDownShowsTheNextFive()

@@ -6,12 +6,12 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Jobs 8 to 10 (weapons, grenade launcher, hand grenade) through the Egypt stage, and the rules
+/// Weapons, the grenade launcher and the hand grenade through the Egypt stage, and the rules
 /// they rest on: head and body damage, clip and reload, automatic cooldown.
 /// </summary>
 public class WeaponTests
 {
-	// ---- jobs ----
+	// ---- played from the start ----
 
 	[Fact]
 	public void BoughtWeaponSwitchesFiresAndIsInHandInTheNextLevel()
