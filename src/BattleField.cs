@@ -68,7 +68,7 @@ public class BattleField : MonoBehaviour {
 		GameObject enemy;
         if(type == EnemyType.random) {
             int num = Random.Range(0, 4);
-            enemy = enemy = EnemyCacheManager.m_Instance.Get(EnemyType.giant);
+            enemy = EnemyCacheManager.m_Instance.Get(EnemyType.giant);
             switch (num) {
                 case 0: {
                         break;
@@ -89,7 +89,7 @@ public class BattleField : MonoBehaviour {
         }
         else {
             if (type == EnemyType.snowMan) {
-                enemy = Instantiate(snowmanPrefab) as GameObject;
+                enemy = Instantiate(snowmanPrefab);
                 enemy._SetActiveRecursively(false);
             }
             else {

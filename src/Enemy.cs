@@ -155,9 +155,8 @@ public class Enemy : MonoBehaviour {
         // Unparenting keeps the body in place if its former parent moves.
         this.transform.SetParent(null);
 
-        float aa = GameManager.m_Instance.time;
         // The time bonus comes from the current game time and is added to every kill score.
-        int timeScore = GameManager.m_Instance.BonusScore(aa, transform.position);
+        int timeScore = GameManager.m_Instance.BonusScore(GameManager.m_Instance.time, transform.position);
  
         for (int i = 0; i < fragments.Length; i++)
         {

@@ -13,7 +13,7 @@ public class EnemyCache : EnemyCacheBase {
 			GameObject obj = null;
 			if (Prefab != null)
 			{
-				obj = Instantiate(Prefab) as GameObject;
+				obj = Instantiate(Prefab);
 				obj.name += i.ToString();
 				obj.SetActive(false);
 				_Cache.Add(obj);

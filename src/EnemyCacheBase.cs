@@ -29,7 +29,7 @@ public class EnemyCacheBase : MonoBehaviour {
 		}
 		if(temp == null)
 		{
-			temp = Instantiate(Prefab) as GameObject;
+			temp = Instantiate(Prefab);
 			temp._SetActiveRecursively(false);
 			_Cache.Add(temp);
 		}

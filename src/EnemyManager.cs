@@ -313,7 +313,7 @@ public class EnemyManager : MonoBehaviour {
 	/// </summary>
 	private void TeleportSnowMan(Vector3 position, int b)
 	{
-		GameObject newenemy = (GameObject)Instantiate(snowmanPrefab);
+		GameObject newenemy = Instantiate(snowmanPrefab);
 		enemyNum += newenemy.GetComponent<Enemy>().numOfMonster;
 
 		if (newenemy != null)
@@ -328,7 +328,7 @@ public class EnemyManager : MonoBehaviour {
 
 	public void GenerateSnowMan(Vector3 position, int b)
 	{
-		GameObject newenemy = (GameObject)Instantiate(snowmanPrefab);
+		GameObject newenemy = Instantiate(snowmanPrefab);
 		enemyNum += newenemy.GetComponent<Enemy>().numOfMonster;
 		
 		GameObject newcloud = xmCacheManager.m_Instance.Get(CacheType.cloud);

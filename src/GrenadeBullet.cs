@@ -28,7 +28,6 @@ public class GrenadeBullet : Bullet {
     //Throw the gernade
     public void Throw(float power)
     {
-        Vector3 forward = this.transform.forward;
         // Forward speed becomes negative, so the grenade travels along -forward at 20 per unit of
         // power. For example, power 0.5 gives 10 per second.
         speedx = -power * 20;

@@ -105,11 +105,8 @@ public class OculusPlatformSDK : MonoBehaviour {
                 {
                     if (i < message.Data.Count)
                     {
-                        string currName = message.Data[i].User.OculusID;
-                        string currTime = message.Data[i].Score.ToString();
-
-                        names[i] = currName;
-                        scores[i] = currTime;
+                        names[i] = message.Data[i].User.OculusID;
+                        scores[i] = message.Data[i].Score.ToString();
                     }
                     else
                     {

@@ -59,8 +59,7 @@ public class SurvivalModeManager : MonoBehaviour
 			if(tmpData.Contains("level"))
 			{
 				splits = tmpData.Split(new char[]{';'});
-				string s = splits[1];
-				if(s == level)
+				if(splits[1] == level)
 				{
 					for(int j = 0; j < 10; j++)
 					{

@@ -12,7 +12,7 @@ public class xmCache : xmCacheBase {
             GameObject cacheObject = null;
             if (Prefab != null)
             {
-                cacheObject = (GameObject)Instantiate(Prefab);
+                cacheObject = Instantiate(Prefab);
                 // The index is appended after Unity's (Clone) suffix, so index 3 ends in (Clone)3.
                 cacheObject.name = cacheObject.name+i.ToString();
                 cacheObject.SetActive(false);

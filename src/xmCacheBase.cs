@@ -34,7 +34,7 @@ public class xmCacheBase : MonoBehaviour {
 
             // When every object is in use the pool grows by one, and the new copy is returned
             // inactive.
-            cacheObjcet = (GameObject)Instantiate(Prefab);
+            cacheObjcet = Instantiate(Prefab);
             cacheObjcet._SetActiveRecursively(false);
             _Cache.Add(cacheObjcet);
         }

@@ -13,14 +13,12 @@ public class xmCacheItemBoxManager : xmCacheBase {
 
     public override GameObject GetInNetwork(int kind)
     {
-        GameObject itembox = null;
-        return itembox;
+        return null;
     }
 
     public override GameObject GetInNetwork(Vector3 v, int kind, object[] datas)
     {
-        GameObject itembox = null;
-        return itembox;
+        return null;
     }
 
     public override GameObject Get(int k)

@@ -36,7 +36,7 @@ public class xmCacheMstManager : xmCacheBase {
         {
             for (int i = 0; i < m_MaxCount; i++)
             {
-				GameObject cacheObject = (GameObject)Instantiate(Prefabs[j]);
+				GameObject cacheObject = Instantiate(Prefabs[j]);
                 cacheObject.name = cacheObject.name + j.ToString();
 				cacheObject._SetActiveRecursively(false);
                 _Cache.Add(new SpawnCache(cacheObject, j));
