@@ -41,7 +41,7 @@ public class GameManager : MonoBehaviour
 
     public bool isPaused;
 
-    Transform p, c;
+    Transform player, comboRoot;
 
     public static float AudioVolume = 1f;
 
@@ -50,7 +50,7 @@ public class GameManager : MonoBehaviour
     /// method returns bonus[2] = 4. Combo 5 and above uses a 1 s gap, and combo 6 and above gives
     /// 15.
     /// </summary>
-    public int BonusScore(float killTime, Vector3 t)
+    public int BonusScore(float killTime, Vector3 killPosition)
     {
         if (killTime - lastKillTime < (combo < 5 ? comboGap[combo] : comboGap[5]))
         {
@@ -60,18 +60,18 @@ public class GameManager : MonoBehaviour
             // to half its distance from the player (10 units gives scale 5), and faces the player.
             if (combo > 1)
             {
-                if (p == null)
+                if (player == null)
                 {
-                    p = Player.m_Instance.transform;
+                    player = Player.m_Instance.transform;
                 }
-                if (c == null)
+                if (comboRoot == null)
                 {
-                    c = Player.m_Instance.comboRoot;
+                    comboRoot = Player.m_Instance.comboRoot;
                 }
-                c.position = t + new Vector3(0, 2, 0);
-                var g = Vector3.Distance(p.position, c.position);
-                c.localScale = new Vector3(g / 2, g / 2, g / 2);
-                c.LookAt(p);
+                comboRoot.position = killPosition + new Vector3(0, 2, 0);
+                var distance = Vector3.Distance(player.position, comboRoot.position);
+                comboRoot.localScale = new Vector3(distance / 2, distance / 2, distance / 2);
+                comboRoot.LookAt(player);
                 Player.m_Instance.comboText.text = combo.ToString();
                 Player.m_Instance.comboAnimator.PlayInFixedTime("combo");
             }
@@ -160,11 +160,11 @@ public class GameManager : MonoBehaviour
         // survival.
         if (gameMode == GameMode.stage)
         {
-            SpawnSystem.m_Instance.enemyRoot.transform.localPosition = new Vector3(0, 0, 0);
+            SpawnSystem.m_Instance.enemyRoot.transform.localPosition = Vector3.zero;
         }
         else
         {
-            SurvivalSpwan.m_Instance.enemyRoot.transform.localPosition = new Vector3(0, 0, 0);
+            SurvivalSpwan.m_Instance.enemyRoot.transform.localPosition = Vector3.zero;
         }
         PauseManager.m_Instance.HidePanel();
         Player.m_Instance.UIWeaponOut();

@@ -265,14 +265,14 @@ public class GameReults : MonoBehaviour
             case GameManager.GameMode.survival:
                 score_txt.text = score.ToString();
                 kills_txt.text = GameManager.m_Instance.enemyKilled.ToString();
-				int d;
+				int survivalKills;
 				if(PlayerPrefs.HasKey("AlienAttackSurvivalKills")){
-				d = PlayerPrefs.GetInt("AlienAttackSurvivalKills");
+				survivalKills = PlayerPrefs.GetInt("AlienAttackSurvivalKills");
 				}else{
-				d =0;
+				survivalKills =0;
 				}
-				d += GameManager.m_Instance.enemyKilled;
-				PlayerPrefs.SetInt("AlienAttackSurvivalKills",d);
+				survivalKills += GameManager.m_Instance.enemyKilled;
+				PlayerPrefs.SetInt("AlienAttackSurvivalKills",survivalKills);
                 time_txt.text = GameManager.m_Instance.time.ToString("0.00");
 				// A stored best takes priority over the in-memory one; only a strictly higher
 				// score is saved and uploaded.
@@ -297,14 +297,14 @@ public class GameReults : MonoBehaviour
             case GameManager.GameMode.stage:
                 score_txt.text = score.ToString();
                 kills_txt.text = GameManager.m_Instance.enemyKilled.ToString();
-				int c;
+				int stageKills;
 				if(PlayerPrefs.HasKey("AlienAttackStageKills")){
-				c = PlayerPrefs.GetInt("AlienAttackStageKills");
+				stageKills = PlayerPrefs.GetInt("AlienAttackStageKills");
 				}else{
-				c =0;
+				stageKills =0;
 				}
-				c += GameManager.m_Instance.enemyKilled;
-				PlayerPrefs.SetInt("AlienAttackStageKills",c);
+				stageKills += GameManager.m_Instance.enemyKilled;
+				PlayerPrefs.SetInt("AlienAttackStageKills",stageKills);
                 time_txt.text = GameManager.m_Instance.time.ToString("0.00");
 				if(PlayerPrefs.HasKey(key)){
 				GameManager.m_Instance.bestScore = PlayerPrefs.GetInt(key);

@@ -18,9 +18,9 @@ public class GrenadeLauncherBullet : Bullet {
     /// Trigger contacts need a trigger collider and a Rigidbody on one side. They add to the
     /// raycast in Bullet.Update.
     /// </summary>
-    public virtual  void OnTriggerEnter(Collider ote)
+    public virtual  void OnTriggerEnter(Collider other)
     {
-        if (ote.CompareTag("enemy") || ote.CompareTag("plane"))
+        if (other.CompareTag("enemy") || other.CompareTag("plane"))
         {
             if (isActive)
             {

@@ -11,21 +11,21 @@ public class UnlockLevel : MonoBehaviour {
     public Text kills;
 
 	void OnEnable () {
-	    int h;
+	    int killCount;
         if (PlayerPrefs.HasKey(key))
         {
-            h = PlayerPrefs.GetInt(key);
-            // For example, with value 49 the lock hides at 50 kills and shows "h/50" until then.
-            if (h > value)
+            killCount = PlayerPrefs.GetInt(key);
+            // For example, with value 49 the lock hides at 50 kills and shows "killCount/50" until then.
+            if (killCount > value)
             {
                 this.gameObject._SetActiveRecursively(false);
             }
 
-            kills.text = h.ToString()+"/"+(value+1).ToString();
+            kills.text = killCount.ToString()+"/"+(value+1).ToString();
         }
         else
         {
-            h = 0;
+            killCount = 0;
             kills.text = "0/" + (value + 1).ToString();
         }
 	}
