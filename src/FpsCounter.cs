@@ -9,7 +9,7 @@ public class FpsCounter : MonoBehaviour
 	public bool m_showFPS = false;
 	private float m_totalTime = 0.0f;
     private int m_frames = 0;
-	private float m_sampleTimer = 1.0f;
+	private float m_sampleTimer = SampleFrequency;
     public UnityEngine.UI.Text m_text;
     public GameObject light;
     bool showLight = true;

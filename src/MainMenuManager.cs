@@ -127,7 +127,7 @@ public class MainMenuManager : MonoBehaviour {
             case ButtonType.button_Prop:
                 break;
             case ButtonType.button_Purchase_no:
-                m_Instance.currentCanvas.transform.localScale = new Vector3(1f, 1f, 1f);
+                m_Instance.currentCanvas.transform.localScale = Vector3.one;
                 ShopManager.m_Instance.Refresh();
                 m_Instance.purchaseCanvas._SetActiveRecursively(false);
 			    break;

@@ -36,7 +36,7 @@ public class MenuButton : MonoBehaviour
 
     public void Unselect()
     {
-        transform.localScale = new Vector3(1f, 1f, 1f);
+        transform.localScale = Vector3.one;
         if (transform.FindChild("deactive") != null)
         {
             m_Image.canvasRenderer.SetAlpha(0);

@@ -61,13 +61,13 @@ public class ShopItem : MonoBehaviour
         // Owned and buy markers are toggled by scale, not by activity, so the objects stay active.
         if (isPuchased)
         {
-            purchased.localScale = new Vector3(1f, 1f, 1f);
+            purchased.localScale = Vector3.one;
             bottom.localScale = Vector3.zero;
         }
         else
         {
             purchased.localScale = Vector3.zero;
-            bottom.localScale = new Vector3(1f, 1f, 1f);
+            bottom.localScale = Vector3.one;
         }
     }
 
@@ -79,7 +79,7 @@ public class ShopItem : MonoBehaviour
 
     public void NoAimedAt()
     {
-        transform.FindChild("bottom").localScale = new Vector3(1f, 1f, 1f);
+        transform.FindChild("bottom").localScale = Vector3.one;
         transform.FindChild("bottom").FindChild("deactive").gameObject._SetActiveRecursively(true);
     }
 
@@ -158,7 +158,7 @@ public class ShopItem : MonoBehaviour
         {
             isPuchased = true;
             ShopManager.m_Instance.coin = ShopManager.m_Instance.coin - price;
-            purchased.localScale = new Vector3(1f, 1f, 1f);
+            purchased.localScale = Vector3.one;
             bottom.localScale = Vector3.zero;
         }
     }

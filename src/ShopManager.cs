@@ -102,7 +102,7 @@ public class ShopManager : CanvasBase
         }
         else
         {
-            MainMenuManager.m_Instance.currentCanvas.transform.localScale = new Vector3(1f, 1f, 1f);
+            MainMenuManager.m_Instance.currentCanvas.transform.localScale = Vector3.one;
             m_Instance.Refresh();
             MainMenuManager.m_Instance.purchaseCanvas._SetActiveRecursively(false);
         }

@@ -34,7 +34,7 @@ public class Weapon : MonoBehaviour {
 	
 	Vector3 inPosition;
 
-	Vector3 outPosition = new Vector3(0, -1, 0);
+	Vector3 outPosition = Vector3.down;
 
 	
 	public GunScript gunScript;
@@ -79,7 +79,7 @@ public class Weapon : MonoBehaviour {
 		Player.m_Instance.currentWeapon = this;
 		volume = 1;
 		//open object
-		transform.localScale = new Vector3(1,1,1);	
+		transform.localScale = Vector3.one;	
 		
 		transform.parent.localPosition = Vector3.zero;
 		
